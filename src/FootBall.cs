@@ -434,7 +434,7 @@ public class FootBall : MonoBehaviour
 	void SetGameOver ()
 	{
 		if (!mbIsTutorialOn) {
-			if (CollectiblesHandler._instance._emPlayModeType == CollectiblesHandler.PlayModeType.Normal) {
+			if (CollectiblesHandler._instance._emPlayModeType == PlayModeType.Normal) {
 				mbIsReadyToGameOver = true;
 				// WaitForSeconds follows Time.timeScale, so this delay does not pass while the
 				// game is paused.

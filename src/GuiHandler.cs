@@ -106,7 +106,7 @@ public class GuiHandler : MonoBehaviour
 				}
 				_Handler.PauseGamePlay (true);
 				// In cash play, running out of time only pauses the game.
-				if (CollectiblesHandler._instance._emPlayModeType == CollectiblesHandler.PlayModeType.Normal) {
+				if (CollectiblesHandler._instance._emPlayModeType == PlayModeType.Normal) {
 					_Handler._screenManager.LoadScreen ("GuiGameOver");
 				}
 			}

@@ -14,7 +14,14 @@ public class ScoreGuiHandler : MonoBehaviour {
 
 	public void SetAdd1( Vector3 pPos  )
 	{
-
+		for(int i =0 ; i < _Add1.Length ; i ++)
+		{
+			if(!_Add1[i].activeSelf)
+			{
+				_Add1[i].GetComponent<ScoreAnimation>().SetAnimation(pPos);
+				break;
+			}
+		}
 	}
 	
 	public void SetAdd2( Vector3 pPos  )
