@@ -9,6 +9,8 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
+	static string mLastTexture;
+
 	public static void Main(string[] pArgs)
 	{
 		Scenes.Register(Array.IndexOf(pArgs, "--loading-screen") >= 0);
@@ -66,15 +68,21 @@ public static class Program
 					{
 						if(!pChild.gameObject.activeInHierarchy)
 							continue;
+						GUIText pGuiText = pChild.GetComponent<GUIText>();
 						if(pChild.GetComponent<GUIItem>() != null)
 							pText += " [" + pChild.gameObject.name + "]";
-						GUIText pGuiText = pChild.GetComponent<GUIText>();
-						if(pGuiText != null && pGuiText.text != "")
+						else if(pGuiText == null)
+							pText += " (" + pChild.gameObject.name + ")";
+						else if(pGuiText.text != "")
 							pText += " " + pChild.gameObject.name + "=\"" + pGuiText.text.Replace("\n", " ") + "\"";
 					}
 					Console.WriteLine(pText);
 				}
 			}
+			string pTexture = pHandler._FootBallScript.GetComponent<Renderer>().sharedMaterial.mainTexture.name;
+			if(pTexture != mLastTexture)
+				Console.WriteLine("football texture " + pTexture);
+			mLastTexture = pTexture;
 			if(pHandler._GuiHandler._TextTimeCount != null)
 			{
 				Vector3 pBall = pHandler._FootBallScript.GetFootBallPos();

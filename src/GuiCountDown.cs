@@ -27,10 +27,9 @@ public class GuiCountDown : GUIItemsManager
 		base.Update();
 		if(mbCounting)
 		{
-			int iLeft = (int)(mfEndTime - Time.realtimeSinceStartup) + 1;
-			if(iLeft > 0)
+			if(Time.realtimeSinceStartup < mfEndTime)
 			{
-				_CountDownText.text = iLeft.ToString();
+				_CountDownText.text = ((int)(mfEndTime - Time.realtimeSinceStartup) + 1).ToString();
 			}
 			else
 			{

@@ -21,8 +21,5 @@ namespace UnityEngine
 			if (!mute)
 				Engine.Played.Add("sfx " + oneShot.name);
 		}
-
-		// Nothing plays, so nothing stops.
-		public void Stop() { }
 	}
 }
