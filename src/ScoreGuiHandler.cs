@@ -76,6 +76,10 @@ public class ScoreGuiHandler : MonoBehaviour {
 	/// </summary>
 	public void ResetAllScoreEffect()
 	{
+		for(int i =0 ; i < _Add1.Length ; i ++)
+		{
+			_Add1[i].SetActive(false);
+		}
 		for(int i =0 ; i < _Add2.Length ; i ++)
 		{
 		
