@@ -340,6 +340,7 @@ public class GameTests
 	{
 		G.Round();
 		Assert.True(G.H.GetComponent<FPS>().fps > 0);
+		Assert.NotEqual(0, Engine.Find("TimeCollectible").transform.eulerAngles.y);
 		Vector3 pShadow = Engine.Find("Shadow(Clone)").transform.position, pBall = G.Ball.transform.position;
 		Assert.Equal(0.2, pShadow.y, 2);
 		Assert.InRange(pShadow.z - pBall.z, -0.5f, 0.5f);

@@ -111,17 +111,14 @@ namespace UnityEngine
 		{
 			var start = new Vector3(240, 200, 0);
 			Input.mousePosition = start;
-			Input.down[0] = Input.held[0] = true;
+			Input.down[0] = true;
 			Step();
 			int n = Math.Max(1, (int)Math.Round(seconds / FrameTime));
 			for (int i = 1; i <= n; i++)
 			{
 				Input.mousePosition = start + new Vector3(dx, dy, 0) * ((float)i / n);
 				if (i == n)
-				{
 					Input.up[0] = true;
-					Input.held[0] = false;
-				}
 				Step();
 			}
 			Step();

@@ -12,14 +12,13 @@ namespace UnityEngine
 	// Mouse and keys of the current frame; "down" and "up" last one frame.
 	public static class Input
 	{
-		internal static readonly bool[] down = new bool[3], up = new bool[3], held = new bool[3];
+		internal static readonly bool[] down = new bool[3], up = new bool[3];
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get; internal set; }
 
 		public static bool GetMouseButtonDown(int button) => down[button];
 		public static bool GetMouseButtonUp(int button) => up[button];
-		public static bool GetMouseButton(int button) => held[button];
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
 		internal static void EndFrame()
@@ -32,7 +31,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			EndFrame();
-			Array.Clear(held);
 			mousePosition = Vector3.zero;
 		}
 	}

@@ -39,8 +39,6 @@ namespace UnityEngine
 	{
 		public Vector3 eulerAngles { get; set; }
 
-		public static Quaternion identity => new Quaternion();
-
 		public static Quaternion Euler(Vector3 euler) => new Quaternion { eulerAngles = euler };
 
 		// Pitch (x, positive looks down) and yaw (y, from +z toward +x) that face forward.
