@@ -30,8 +30,6 @@ namespace UnityEngine
 		public static bool HasQuit;
 		public static readonly List<string> Played = new List<string>();
 
-		public static IEnumerable<GameObject> Objects => objects.ToArray();
-
 		// A delayed call, due on scaled time.
 		class Pending { public MonoBehaviour target; public MethodInfo method; public double due; }
 
@@ -177,13 +175,6 @@ namespace UnityEngine
 				c.destroyed = true;
 			foreach (var child in go.transform.children)
 				Kill(child.gameObject);
-		}
-
-		internal static void DestroyComponent(Component c)
-		{
-			c.destroyed = true;
-			c.gameObject.components.RemoveAll(k => k.destroyed);
-			Purge();
 		}
 
 		// Drops the destroyed from the scene, with their Invokes and coroutines.

@@ -32,30 +32,17 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Copy(original, true, position, rotation);
 
-		// GameObject: it and its children die at once; a component leaves its object.
+		// A GameObject and its children die at once (the game destroys nothing else).
 		public static void Destroy(Object obj)
 		{
-			if (obj is null || obj.destroyed)
-				return;
-			if (obj is GameObject go)
+			if (obj is GameObject go && !go.destroyed)
 				Engine.DestroyObject(go);
-			else if (obj is Component c && !(c is Transform))
-				Engine.DestroyComponent(c);
-			else
-				obj.destroyed = true;
 		}
 
 		static Object Copy(Object original, bool placed, Vector3 position, Quaternion rotation)
 		{
-			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-			if (src is null)
-			{
-				// Assets (materials, textures...) are copied shallowly.
-				var asset = (Object)original.MemberwiseClone();
-				asset.id = ++s_nextId;
-				asset.name = original.name + "(Clone)";
-				return asset;
-			}
+			// A GameObject, or a component's whole object.
+			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			var clones = new List<Component>();
 			GameObject root = CloneTree(src, src.transform.parent, map, clones);

@@ -28,11 +28,10 @@ namespace UnityEngine
 	{
 	}
 
-	// What OnCollisionEnter receives: the other object and its collider.
+	// What OnCollisionEnter receives: the other object.
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	public struct Ray
@@ -43,7 +42,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public Collider collider;
 	}
 
 	// A bit set of layers.
@@ -138,8 +136,8 @@ namespace UnityEngine
 			}
 			else
 			{
-				Engine.SendAll(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-				Engine.SendAll(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+				Engine.SendAll(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
+				Engine.SendAll(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
 			}
 		}
 
@@ -181,7 +179,7 @@ namespace UnityEngine
 				found = true;
 				Vector3 normal = Vector3.zero;
 				normal[axis] = sign;
-				hitInfo = new RaycastHit { point = o + d * tMin, normal = normal, collider = c };
+				hitInfo = new RaycastHit { point = o + d * tMin, normal = normal };
 			}
 			return found;
 		}

@@ -27,11 +27,9 @@ namespace UnityEngine
 		public Material() { }
 	}
 
-	// material and sharedMaterial are the same slot here.
 	public class Renderer : Component
 	{
 		public Material sharedMaterial { get; set; }
-		public Material material { get => sharedMaterial; set => sharedMaterial = value; }
 	}
 
 	public class Mesh : Object
