@@ -162,7 +162,9 @@ public class GameTests
 		Engine.Run(3);
 		Assert.False(G.H._IsGamePaused);
 
-		G.Menu("lastOpenEnv", "IsFullVersionUnlocked");
+		G.Menu("lastOpenEnv");
+		G.X.SetPurchasePaid(true);
+		G.Click("Button_UnlockFullVersion");
 		G.Click("Button_Play");
 		Assert.Equal("GuiCountDown", G.Screens()[0]);
 		Assert.False(G.H._IsGamePaused);
