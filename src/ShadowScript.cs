@@ -50,8 +50,8 @@ public class ShadowScript : MonoBehaviour {
 	
 		mShadowObject = Instantiate( _ShadowPrefab , transform.position , _ShadowPrefab.transform.rotation ) as GameObject;
 		
-		// sharedMaterial is the asset material, so colour changes reach every shadow that uses it.
-		mMat = mShadowObject.GetComponent<Renderer>().sharedMaterial;
+		// material is this shadow's own copy, so its alpha leaves the asset and other shadows alone.
+		mMat = mShadowObject.GetComponent<Renderer>().material;
 		mMat.color = mColor;
 	}
 	

@@ -29,7 +29,13 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
+		Material m_own;
+
 		public Material sharedMaterial { get; set; }
+
+		// The first read swaps in a copy of sharedMaterial that this renderer alone uses.
+		public Material material => m_own != null && m_own == sharedMaterial ? m_own
+			: (m_own = sharedMaterial = new Material { name = sharedMaterial.name, mainTexture = sharedMaterial.mainTexture, color = sharedMaterial.color });
 	}
 
 	public class Mesh : Object
