@@ -52,7 +52,6 @@ public class FootBall : MonoBehaviour
 	public static float mfAddForceZ = 0f;
 	public _ReciverCallBackTutorial _CallBackTutorialGUI;
 	private bool mbIsReadyToGameOver;
-	private Vector3 mvZero { get { return Vector3.zero; } }
 	public GameObject _Effect1;
 	public GameObject _Effect2;
 
@@ -95,16 +94,16 @@ public class FootBall : MonoBehaviour
 				mbSwipeDown = true;
 			else
 				mbSwipeDown = false;
-			// s points from the ball toward the camera, so subtracting it pushes the kick away
-			// from the camera. For example, with force 1000 and a = (0, 0.5, 1) after the
+			// vToCamera points from the ball toward the camera, so subtracting it pushes the kick
+			// away from the camera. For example, with force 1000 and vDir = (0, 0.5, 1) after the
 			// adjustments, the velocity is (0, 2.1, 6.9).
-			Vector3 s = (mcMainCamera.transform.position - mThisTransform.position).normalized;
-			Vector3 a = pDir;
-			a -= s;
-			a.z = 1;            
-			mvVelocity = a * (0.006f * pForce);
+			Vector3 vToCamera = (mcMainCamera.transform.position - mThisTransform.position).normalized;
+			Vector3 vDir = pDir;
+			vDir -= vToCamera;
+			vDir.z = 1;            
+			mvVelocity = vDir * (0.006f * pForce);
 			// The extra 150 keeps some forward speed even at force 0, where z is still 0.9.
-			mvVelocity.z = a.z * (0.006f * (pForce + 150f));
+			mvVelocity.z = vDir.z * (0.006f * (pForce + 150f));
 			mvVelocity.y = mvVelocity.y * 0.7f;
 			mrRigidbody.velocity = mvVelocity;
 			// Fire is cleared on every kick, so only a kick above the threshold carries it.
@@ -135,8 +134,8 @@ public class FootBall : MonoBehaviour
 	{
 		// While this is true, the first wall hit after a reset cannot earn the force bonus.
 		mbBallBeginShot = true;
-		mrRigidbody.velocity = mvZero;
-		mrRigidbody.angularVelocity = mvZero;
+		mrRigidbody.velocity = Vector3.zero;
+		mrRigidbody.angularVelocity = Vector3.zero;
 		mThisTransform.position = mvInitPos;
 		mbStopSetGameOver = false;
 		mbStopCheckBounce = false;//Ball in air
@@ -319,25 +318,25 @@ public class FootBall : MonoBehaviour
 	/// </summary>
 	void SetFootBallDust (Vector3 pPos, eWalls pWalls)
 	{
-		Vector3 mGetoffSet = pPos;
-		float mGetFacter = 0.5f;
+		Vector3 vDustPos = pPos;
+		float fOffset = 0.5f;
 		switch (pWalls) {
 			case eWalls.Ground:
-				mGetoffSet.y -= mGetFacter;
+				vDustPos.y -= fOffset;
 				break;
 			case eWalls.Front:
-				mGetoffSet.z += mGetFacter;
+				vDustPos.z += fOffset;
 				break;
 			case eWalls.Left:
-				mGetoffSet.x -= mGetFacter;
+				vDustPos.x -= fOffset;
 				break;
 			case eWalls.Right:
-				mGetoffSet.x += mGetFacter;
+				vDustPos.x += fOffset;
 				break;
 			default:
 				break;
 		}
-		_FootBallDust.SetFootaBallDust (mGetoffSet);
+		_FootBallDust.SetFootaBallDust (vDustPos);
 	}
 	#region Set Score
 	/// <summary>
