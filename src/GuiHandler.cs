@@ -10,8 +10,8 @@ public class GuiHandler : MonoBehaviour
 	private int miHighScore;
 	private int miTimeCount;
 	private int miTimeToBeap;
-	private bool mfTimeStat;
-	private float mfRealTimeDiff;
+	private bool mbIsTimeRunning;
+	private float mfEndTime;
 	private float mfAccurateCount;
 	private bool mbIsFullVersionUnlocked = false;
 	/// <summary>
@@ -78,16 +78,16 @@ public class GuiHandler : MonoBehaviour
 	{
 		// mfAccurateCount holds the seconds left at the last frame, so a new call adds to the
 		// remaining time. For example, 12.4 seconds left plus 5 ends 17.4 seconds from now.
-		mfRealTimeDiff = Time.time+mfAccurateCount + pMaxSecond;
-		mfTimeStat = true;
+		mfEndTime = Time.time+mfAccurateCount + pMaxSecond;
+		mbIsTimeRunning = true;
 	}
 
 	private void timeCount ()
 	{
-		if (mfTimeStat) {
-			mfAccurateCount = mfRealTimeDiff - Time.time;
+		if (mbIsTimeRunning) {
+			mfAccurateCount = mfEndTime - Time.time;
 			// Truncates, so 9.7 seconds left shows as 09.
-			miTimeCount = (int)(mfRealTimeDiff - Time.time);
+			miTimeCount = (int)(mfEndTime - Time.time);
 			miTimeCount = miTimeCount < 0 ? 0 : miTimeCount;//check negative time
 			if (_TextTimeCount != null) {
 				_TextTimeCount.text = miTimeCount < 10 ? "0" + miTimeCount.ToString () : miTimeCount.ToString ();
@@ -99,7 +99,7 @@ public class GuiHandler : MonoBehaviour
 				}
 			}
 			if (miTimeCount <= 0) {
-				mfTimeStat = false;
+				mbIsTimeRunning = false;
 				miTimeCount = 0;
 				if (_TextTimeCount != null) {
 					_TextTimeCount.text = "00";
@@ -115,7 +115,7 @@ public class GuiHandler : MonoBehaviour
 
 	public void ResetTimeScore ()
 	{
-		mfTimeStat = false;
+		mbIsTimeRunning = false;
 		miScore = 0;
 		miTimeCount = 0;
 		mfAccurateCount = 0;
