@@ -29,6 +29,6 @@ public class FPS : MonoBehaviour
 
 	void OnGUI ()
 	{
-		GUILayout.Label ("" + fps.ToString ("f2"));
+		GUILayout.Label (fps.ToString ("f2"));
 	}
 }
