@@ -109,8 +109,8 @@ public class ShadowScript : MonoBehaviour {
 			
 			if(!_StaticHeight )
 			{	
-				float mfTransparency = 1.0f - newTransparency;
-				mColor.a = mfTransparency;
+				float fAlpha = 1.0f - newTransparency;
+				mColor.a = fAlpha;
 				mMat.color = mColor;
 			}
 			
